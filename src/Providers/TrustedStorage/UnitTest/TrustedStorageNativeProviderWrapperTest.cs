@@ -1,0 +1,24 @@
+using System.Runtime.CompilerServices;
+using NUnit.Framework;
+
+namespace RenroDex.Licensing.Providers.TrustedStorage.UnitTest
+{
+    [TestFixture]
+    public class TrustedStorageNativeProviderWrapperTest
+    {
+        [MethodImpl(MethodImplOptions.NoInlining), Test]
+        public void IsInstalled()
+        {
+            // Needs the native library present under the license base path on the machine running
+            // the test.
+            Assert.IsTrue(TrustedStorageNativeProviderWrapper.IsInstalled);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining), Test]
+        public void ValidateIntegrity()
+        {
+            // Fails whenever the installed library differs from the hash built into the wrapper.
+            Assert.IsTrue(TrustedStorageNativeProviderWrapper.ValidateIntegrity());
+        }
+    }
+}

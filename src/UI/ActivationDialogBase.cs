@@ -1,0 +1,15 @@
+using System.Windows.Forms;
+
+namespace RenroDex.Licensing.UI
+{
+    public class ActivationDialogBase : Form
+    {
+        public virtual DialogResult ShowDialog(LicensedFeature feature)
+        {
+            // The feature argument is not used here; derived dialogs override this method to act
+            // on it.
+            DialogResult result = base.ShowDialog();
+            return result;
+        }
+    }
+}
