@@ -28,6 +28,12 @@ namespace RenroDex.Licensing
         private static ActivationDialogBase activationDialog = null;
         private static ExpiredFeatureDialogBase expiredFeatureDialog = null;
 
+        // A certificate key starts with KeyPrefix; licence files end with Suffix, and only those
+        // ending with Prerequisite are read.
+        internal const string KeyPrefix = "AID";
+        internal const string Suffix = ".lic";
+        internal const string Prerequisite = ".lic";
+
 		#endregion
 
 		#region Public Properties

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Security;
+using RenroDex.Licensing.Util;
 using LicenseClass = RenroDex.Licensing.License;
 using LicenseManager = System.ComponentModel.LicenseManager;
 
@@ -21,6 +22,18 @@ namespace RenroDex.Licensing
             _feature.MakeReadOnly();
             _version = featureVersion;
             _version.MakeReadOnly();
+        }
+
+        public LicensedFeature(string featureName, string featureVersion)
+            : this(ConvertTo.SecureString(featureName), ConvertTo.SecureString(featureVersion))
+        {
+        }
+
+        /// <summary>
+        /// A feature with no version given is version "0.0".
+        /// </summary>
+        public LicensedFeature(string featureName) : this(featureName, "0.0")
+        {
         }
 
         private static bool DesignMode

@@ -18,6 +18,12 @@ namespace RenroDex.Licensing.Util
         }
 
         /// <summary>
+        /// Keeps the settings under the product's company and product key.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Settings(string keyName) : this(Get.ProductCompany, Get.ProductKey, keyName) {}
+
+        /// <summary>
         /// An empty value name addresses the key's default value.
         /// </summary>
         private static readonly string Default = string.Empty;

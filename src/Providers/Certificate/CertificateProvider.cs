@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using RenroDex.Licensing.Providers.Certificate.Resources;
 using RenroDex.Licensing.Util;
 using RenroDex.Licensing.Providers;
+using Keys = RenroDex.Licensing.Providers.Certificate.Resources.Keys;
 
 namespace RenroDex.Licensing.Providers.Certificate
 {

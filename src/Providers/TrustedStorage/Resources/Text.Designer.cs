@@ -44,5 +44,10 @@ namespace RenroDex.Licensing.Providers.TrustedStorage.Resources
         {
             get { return ResourceManager.GetString(@"BrowseDialogTitle", resourceCulture); }
         }
+
+        internal static string TSNPFilename
+        {
+            get { return ResourceManager.GetString(@"TSNPFilename", resourceCulture); }
+        }
     }
 }
