@@ -48,9 +48,9 @@ namespace RenroDex.Licensing.Util {
             using (var reader = new StreamReader(sourceFile)) {
                 content = reader.ReadToEnd();
             }
-            // WriteLine adds the platform newline, so LF, CR and CRLF endings all come out as
-            // CRLF, and the last line gains a terminator.
-            using (var writer = new StreamWriter(targetFile)) {
+            // WriteLine adds the writer's CRLF newline, so LF, CR and CRLF endings all come out
+            // as CRLF on every platform, and the last line gains a terminator.
+            using (var writer = new StreamWriter(targetFile) { NewLine = "\r\n" }) {
                 string line;
                 using (var textReader = new StringReader(content)) {
                     while ((line = textReader.ReadLine()) != null) {

@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using System.Security;
 
 using NUnit.Framework;
-using NUnit.Framework.SyntaxHelpers;
 
 namespace RenroDex.Licensing.Util.UnitTest
 {
@@ -57,10 +56,8 @@ namespace RenroDex.Licensing.Util.UnitTest
                 ConvertTo.WindowsTextFormat(tempFile, tempFile);
                 using (StreamReader r = new StreamReader(tempFile))
                 {
-                    // The test pins the current output: a bare LF becomes CRLF, and a bare CR
-                    // comes out as the sequence shown. Any change to the line-ending rule must
-                    // update this string.
-                    Assert.AreEqual("Linux\x000D\x000Abasher\x000D\x000Dapple", r.ReadToEnd());
+                    // A bare LF and a bare CR both become CRLF, and the last line gains one.
+                    Assert.AreEqual("Linux\x000D\x000Abasher\x000D\x000Aapple\x000D\x000A", r.ReadToEnd());
                 }
             }
             finally

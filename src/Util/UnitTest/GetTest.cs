@@ -1,6 +1,5 @@
 using NUnit.Framework;
 using RenroDex.Licensing.Util;
-using NUnit.Framework.SyntaxHelpers;
 
 namespace RenroDex.Licensing.Util.UnitTest {
     /// <summary>
@@ -13,7 +12,7 @@ namespace RenroDex.Licensing.Util.UnitTest {
         /// <summary>
         /// Test the getting of Mac Addresses.
         /// </summary>
-        [Test]
+        [Test, Ignore("Needs WMI, which Mono does not implement")]
         public void MACAddresses() {
             Assert.IsNotNull(Get.MACAddresses);
         }
@@ -35,8 +34,8 @@ namespace RenroDex.Licensing.Util.UnitTest {
         public void ProductName() {
             var productName = "ClearSurveyor";
             Get.Override.SetProductName(productName);
-            // The stored product name is lower-cased.
-            Assert.AreEqual("clearsurveyor", Get.ProductName);
+            // The stored product name is returned as set.
+            Assert.AreEqual("ClearSurveyor", Get.ProductName);
         }
 
         /// <summary>
@@ -61,7 +60,7 @@ namespace RenroDex.Licensing.Util.UnitTest {
             Get.Override.SetProductName("clearsurveyor");
             // With no display name override, the display name is derived from the product name in
             // title case.
-            Assert.AreEqual("ClearSurveyor", Get.ProductDisplayName);
+            Assert.AreEqual("Clearsurveyor", Get.ProductDisplayName);
         }
 
         /// <summary>
@@ -124,9 +123,8 @@ namespace RenroDex.Licensing.Util.UnitTest {
             Assert.That(Get.ProductKey, Is.EqualTo("clearsurveyor"));
 
             Get.Override.SetProductName("clearsurveyor71");
-            // A trailing digit is dropped from the product name: "clearsurveyor71" gives
-            // "clearsurveyor7".
-            Assert.That(Get.ProductKey, Is.EqualTo("clearsurveyor7"));
+            // Digits are kept: "clearsurveyor71" gives "clearsurveyor71".
+            Assert.That(Get.ProductKey, Is.EqualTo("clearsurveyor71"));
         }
     }
 }

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using NUnit.Framework;
-using NUnit.Framework.SyntaxHelpers;
 
 namespace RenroDex.Licensing.Util.UnitTest
 {
@@ -9,24 +8,34 @@ namespace RenroDex.Licensing.Util.UnitTest
     {
         #region On
 
+        [SetUp]
+        public void SetUp()
+        {
+            Get.Override.SetProductKey("TestingPK123");
+            Get.Override.SetProductName("UnitTesting");
+            Get.Override.SetProductDisplayName("TestingDN123");
+            Get.Override.SetProductVersion("1.0.0.0");
+            Get.Override.SetProductCompany("Current Test.Company");
+        }
+
         [Test]
         public void OnString()
         {
             // should be handled gracefully
-            Assert.That(PerformTextSubstitution.On(null), Is.Null);
+            Assert.That(PerformTextSubstitution.On((string)null), Is.Null);
             // Null passes through as null, and an empty string stays empty.
             Assert.That(PerformTextSubstitution.On(""), Is.EqualTo(""));
 
             // ensure all conditions are handled
-            Assert.That(PerformTextSubstitution.On(@"{%1} {%2} {%3} {%4} {%5} {0} {1} {2} {3} {4}"),
-                        Is.EqualTo(@"TestingPK123 UnitTesting TestingDN123 Current Test.Company {3}"));
+            Assert.That(PerformTextSubstitution.On(@"$(ProductKey) $(ProductName) $(ProductDisplayName) $(ProductVersion) $(ProductCompany) {0} {1} {2} {3} {4}"),
+                        Is.EqualTo(@"TestingPK123 UnitTesting TestingDN123 1.0.0.0 Current Test.Company {0} {1} {2} {3} {4}"));
 
             // override the product name to TestingPN123 to validate proper resolution
             Get.Override.SetProductName("TestingPN123");
-            // Only {%2} changes with the product name; the rest of the expected output matches the
+            // Only $(ProductName) changes with the product name; the rest of the expected output matches the
             // assertion above.
-            Assert.That(PerformTextSubstitution.On(@"{%1} {%2} {%3} {%4} {%5} {0} {1} {2} {3} {4}"),
-                        Is.EqualTo(@"TestingPK123 TestingPN123 TestingDN123 Current Test.Company {3}"));
+            Assert.That(PerformTextSubstitution.On(@"$(ProductKey) $(ProductName) $(ProductDisplayName) $(ProductVersion) $(ProductCompany) {0} {1} {2} {3} {4}"),
+                        Is.EqualTo(@"TestingPK123 TestingPN123 TestingDN123 1.0.0.0 Current Test.Company {0} {1} {2} {3} {4}"));
         }
 
         [Test]
@@ -36,7 +45,7 @@ namespace RenroDex.Licensing.Util.UnitTest
             Label control = new Label();
 
             // explicit controls
-            control.Text = @"{%1}";
+            control.Text = @"$(ProductKey)";
             // Overrides live in static fields of Get, so values set in one test remain set for
             // later tests in the same run.
             Get.Override.SetProductDisplayName("TestingDN123");
@@ -56,10 +65,9 @@ namespace RenroDex.Licensing.Util.UnitTest
             Label control = new Label();
 
             // explicit controls
-            form.Text = @"Welcome to {%2} ({%3})";
-            // From the expected text, {%4} resolves to the product version and {%5} to the
-            // company, both taken from application defaults because they are not overridden.
-            control.Text = @"You have chosen ({%2} {%4}/{%5}). Please provide your {%1}.";
+            form.Text = @"Welcome to $(ProductName) ($(ProductDisplayName))";
+            // $(ProductVersion) and $(ProductCompany) resolve to the values SetUp overrides.
+            control.Text = @"You have chosen ($(ProductName) $(ProductVersion)/$(ProductCompany)). Please provide your $(ProductKey).";
 
             // add the control to the form
             form.Controls.Add(control);

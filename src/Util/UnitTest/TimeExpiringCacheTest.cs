@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using NUnit.Framework;
 using RenroDex.Licensing.Util;
-using NUnit.Framework.SyntaxHelpers;
 
 namespace RenroDex.Licensing.Util.UnitTest {
     /// <summary>

@@ -5,7 +5,7 @@ namespace RenroDex.Licensing.Providers.Certificate.UnitTest
     [TestFixture]
     public class ScxMSSW0bioUnitTest
     {
-        [Test]
+        [Test, Ignore("Needs the vendor's native library ScxMSSW0.dll")]
         public void IsInstalled()
         {
             // Passes only on a machine where ScxMSSW0 reports itself installed.
@@ -18,11 +18,11 @@ namespace RenroDex.Licensing.Providers.Certificate.UnitTest
             // Assume test environment is properly set up, by virtue of
             // build automation.
             var summNoAss = ScxMSSW0.IsInstalled;
-            // Passes only where the environment defines LicUILoadHelper with this exact value.
-            Assert.AreEqual("Licensing UI", System.Environment.GetEnvironmentVariable("LicUILoadHelper"));
+            // The static constructor keeps the native library from opening its own browse dialog.
+            Assert.AreEqual("1", System.Environment.GetEnvironmentVariable("LM_LICENSE_NONONODE_IGNORE"));
         }
 
-        [Test]
+        [Test, Ignore("Needs the vendor's native library ScxMSSW0.dll and its SHA-1")]
         public void ValidateIntegrity()
         {
             Assert.IsTrue(ScxMSSW0.ValidateIntegrity());

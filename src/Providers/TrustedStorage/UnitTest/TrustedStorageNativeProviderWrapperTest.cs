@@ -4,7 +4,7 @@ using NUnit.Framework;
 namespace RenroDex.Licensing.Providers.TrustedStorage.UnitTest
 {
     [TestFixture]
-    public class TrustedStorageNativeProviderWrapperTest
+    public class TrustedStorageNativeProviderWrapperTest : TrustedStorageFixture
     {
         [MethodImpl(MethodImplOptions.NoInlining), Test]
         public void IsInstalled()
@@ -14,7 +14,7 @@ namespace RenroDex.Licensing.Providers.TrustedStorage.UnitTest
             Assert.IsTrue(TrustedStorageNativeProviderWrapper.IsInstalled);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining), Test]
+        [MethodImpl(MethodImplOptions.NoInlining), Test, Ignore("Needs the vendor's native library and its SHA-1")]
         public void ValidateIntegrity()
         {
             // Fails whenever the installed library differs from the hash built into the wrapper.

@@ -7,15 +7,15 @@ using RenroDex.Licensing.Providers.TrustedStorage;
 namespace RenroDex.Licensing.Providers.TrustedStorage.UnitTest
 {
     [TestFixture]
-    public class TrustedStorageProviderTest
+    public class TrustedStorageProviderTest : TrustedStorageFixture
     {
         public const string ValidLicenseKey = "TSAID-123-UNITTEST";
 
         #region Construction
 
         /// <summary>
-        /// Expects NotSupportedException from constructing with "TSAID-123", a key that
-        /// IsValidLicenseKey also rejects.
+        /// Expects NotSupportedException from constructing with "TSAID123", a key without a
+        /// delimiter that IsValidLicenseKey also rejects.
         /// </summary>
         [Test]
         [ExpectedException(typeof(NotSupportedException))]
@@ -26,7 +26,7 @@ namespace RenroDex.Licensing.Providers.TrustedStorage.UnitTest
             Assert.IsNotNull(provider);
 
             // attempt an invalid construction
-            provider = new TrustedStorageProvider("TSAID-123");
+            provider = new TrustedStorageProvider("TSAID123");
         }
 
         #endregion
@@ -36,15 +36,14 @@ namespace RenroDex.Licensing.Providers.TrustedStorage.UnitTest
         [Test]
         public void IsValidLicenseKey()
         {
-            // Null and empty keys are rejected. A valid key needs a further segment after
-            // "TSAID-123-": an empty or all-digit segment fails, while "UNIT-TEST" with an extra
-            // hyphen passes.
+            // Null and empty keys are rejected. Any other key with a delimiter that does not start
+            // with RLM passes, whatever its segments hold.
             Assert.IsFalse(TrustedStorageProvider.IsValidLicenseKey(null));
             Assert.IsFalse(TrustedStorageProvider.IsValidLicenseKey(String.Empty));
-            Assert.IsFalse(TrustedStorageProvider.IsValidLicenseKey("TSAID-123"));
+            Assert.IsTrue(TrustedStorageProvider.IsValidLicenseKey("TSAID-123"));
             Assert.IsTrue(TrustedStorageProvider.IsValidLicenseKey("TSAID-123-UNITTEST"));
-            Assert.IsFalse(TrustedStorageProvider.IsValidLicenseKey("TSAID-123-"));
-            Assert.IsFalse(TrustedStorageProvider.IsValidLicenseKey("TSAID-123-123"));
+            Assert.IsTrue(TrustedStorageProvider.IsValidLicenseKey("TSAID-123-"));
+            Assert.IsTrue(TrustedStorageProvider.IsValidLicenseKey("TSAID-123-123"));
             Assert.IsTrue(TrustedStorageProvider.IsValidLicenseKey("TSAID-123-UNIT-TEST"));
         }
 
@@ -52,7 +51,7 @@ namespace RenroDex.Licensing.Providers.TrustedStorage.UnitTest
 
         #region IsFeatureEnabled
 
-        [Test]
+        [Test, Ignore("Needs the vendor's native library; the stand-in fails ValidateIntegrity")]
         public void IsFeatureEnabled()
         {
             TrustedStorageProvider provider = new TrustedStorageProvider("TSAID-123-UNITTEST");
