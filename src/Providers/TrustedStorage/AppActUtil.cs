@@ -37,8 +37,8 @@ namespace RenroDex.Licensing.Providers.TrustedStorage
                     output += line + Environment.NewLine;
                 }
                 // Exit code 0 is not enough: output containing the error marker also fails the
-                // call.
-                success = (process.ExitCode == 0) && !ParseErrorCode();
+                // call. The output is parsed first, so a failing exit still reports its code.
+                success = !ParseErrorCode() && (process.ExitCode == 0);
             }
             return success;
         }
