@@ -160,7 +160,8 @@ namespace RenroDex.Licensing.Providers.Certificate
 
                     string date = split[i + 3];
 
-                    if (string.Compare(date, Keys.Permanent, true) == 0 || date.EndsWith(@"0") || date.EndsWith(@"00")) return DateTime.MaxValue;
+                    // Only the permanent word and the year zero (1-jan-0, 1-jan-00) never expire.
+                    if (string.Compare(date, Keys.Permanent, true) == 0 || date.EndsWith(@"-0") || date.EndsWith(@"-00")) return DateTime.MaxValue;
                     // Parse errors are caught below and reported as MinValue.
                     return DateTime.Parse(date, CultureInfo.InvariantCulture);
                 }
