@@ -223,6 +223,26 @@ namespace RenroDex.Licensing.UnitTest
         }
 
         [Test]
+        public void LicenseErrorDialogShowsDetailsAndAsksForActivation()
+        {
+            var dialog = new LicenseErrorDialog();
+            string details = null;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                timer.Stop();
+                ((Button)dialog.Controls["buttonDetails"]).PerformClick();
+                if (dialog.Controls["details"].Visible) details = dialog.Controls["details"].Text;
+                ((Button)dialog.Controls["buttonSoftwareActivation"]).PerformClick();
+            };
+            timer.Start();
+
+            Assert.AreEqual(DialogResult.Retry, dialog.ShowDialog(new LicensedFeature("Reports", "1.0"), 7, new[] { "state" }));
+            StringAssert.Contains(CertificateKey, details);
+            StringAssert.EndsWith(Environment.NewLine + "state", details);
+        }
+
+        [Test]
         public void UniqueLicenseFileNameStepsItsLetters()
         {
             WriteFile("key.lic", "");
