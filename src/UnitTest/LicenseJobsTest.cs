@@ -75,9 +75,7 @@ namespace RenroDex.Licensing.UnitTest
 
         private string MakeSourceFile()
         {
-            string file = Path.Combine(_folder, "source.txt");
-            File.WriteAllText(file, "FEATURE Reports vendor 1.0 31-dec-2030 SIGN=1\n");
-            return file;
+            return WriteFile("source.txt", "FEATURE Reports vendor 1.0 31-dec-2030 SIGN=1\n");
         }
 
         [Test]
