@@ -21,10 +21,10 @@ namespace AppActUtil
                 Console.WriteLine(id.Length > 0 ? "Pending activation request " + id + "." : "No activation requests are pending.");
                 return 0;
             }
-            if (command.StartsWith("/co") && command.Length > 3)
+            if (command == "/co" && args.Length > 1)
             {
-                // The path comes in the same argument; the ID is computed from the request's input.
-                string asr = command.Substring(3);
+                // The ID is computed from the request's input.
+                string asr = args[1];
                 string request = Path.GetFileNameWithoutExtension(asr) + " " + Environment.MachineName + " " + DateTime.UtcNow.Ticks;
                 string id = BitConverter.ToUInt32(SHA1.Create().ComputeHash(Encoding.UTF8.GetBytes(request)), 0).ToString();
                 File.WriteAllLines(asr, new[] { id, request });

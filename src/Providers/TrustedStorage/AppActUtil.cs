@@ -28,14 +28,14 @@ namespace RenroDex.Licensing.Providers.TrustedStorage
             output = null;
             using (Process process = CreateAppActUtilProcess(command))
             {
-                // This waits for exit before reading output. Output larger than the pipe buffer
-                // would block the child, so the wait would never return.
-                process.WaitForExit();
+                // The output is read to its end before the wait, so output larger than the pipe
+                // buffer cannot block the child.
                 string line;
                 while ((line = process.StandardOutput.ReadLine()) != null)
                 {
                     output += line + Environment.NewLine;
                 }
+                process.WaitForExit();
                 // Exit code 0 is not enough: output containing the error marker also fails the
                 // call. The output is parsed first, so a failing exit still reports its code.
                 success = !ParseErrorCode() && (process.ExitCode == 0);

@@ -67,7 +67,7 @@ namespace RenroDex.Licensing.Providers.TrustedStorage
         {
             // The reply ID is the text between the first and second colon; for example "Reply ID:
             // 12345" gives "12345". It must start with a digit.
-            if (AppActUtil.Executue("/co\"" + StripQuotes(asrFile) + "\"") &&
+            if (AppActUtil.Executue("/co \"" + StripQuotes(asrFile) + "\"") &&
                 AppActUtil.Output.Contains(": "))
             {
                 var replyID = AppActUtil.Output.Split(':')[1].Trim();
