@@ -22,7 +22,7 @@ namespace Renrodex.Licensing.Properties
         internal static string AppActUtil { get { return ResourceManager.GetString(@"AppActUtil"); } }
         internal static string AppActError { get { return ResourceManager.GetString(@"AppActError"); } }
         internal static string ProductField { get { return ResourceManager.GetString(@"ProductField"); } }
-        internal static string VesionField { get { return ResourceManager.GetString(@"VesionField"); } }
+        internal static string VersionField { get { return ResourceManager.GetString(@"VersionField"); } }
         internal static string KeyField { get { return ResourceManager.GetString(@"KeyField"); } }
         internal static string ModuleField { get { return ResourceManager.GetString(@"ModuleField"); } }
         internal static string ErrorField { get { return ResourceManager.GetString(@"ErrorField"); } }

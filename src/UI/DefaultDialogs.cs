@@ -37,12 +37,12 @@ namespace RenroDex.Licensing.UI
             string s = string.Empty;
             // The product line, the key line and the file line always appear, even when no feature
             // is given.
-            s += Renrodex.Licensing.Properties.Resources.ProductField + Get.ProductName + Renrodex.Licensing.Properties.Resources.VesionField + Get.ProductVersion + Environment.NewLine;
+            s += Renrodex.Licensing.Properties.Resources.ProductField + Get.ProductName + Renrodex.Licensing.Properties.Resources.VersionField + Get.ProductVersion + Environment.NewLine;
             s += Renrodex.Licensing.Properties.Resources.KeyField + License.Key + Environment.NewLine;
             if (feature != null)
             {
                 s += Renrodex.Licensing.Properties.Resources.ModuleField + ConvertTo.String(feature.Name);
-                s += Renrodex.Licensing.Properties.Resources.VesionField + ConvertTo.String(feature.Version) + Environment.NewLine;
+                s += Renrodex.Licensing.Properties.Resources.VersionField + ConvertTo.String(feature.Version) + Environment.NewLine;
                 s += Renrodex.Licensing.Properties.Resources.ErrorField + resultCode + Environment.NewLine;
             }
             // Only certificate licenses have a license file path worth showing.
