@@ -3,7 +3,7 @@ using NUnit.Framework;
 namespace RenroDex.Licensing.Providers.Certificate.UnitTest
 {
     [TestFixture]
-    public class ScxMSSW0bioUnitTest
+    public class ScxMSSW0UnitTest
     {
         [Test, Ignore("Needs the vendor's native library ScxMSSW0.dll")]
         public void IsInstalled()
@@ -17,7 +17,7 @@ namespace RenroDex.Licensing.Providers.Certificate.UnitTest
         {
             // Assume test environment is properly set up, by virtue of
             // build automation.
-            var summNoAss = ScxMSSW0.IsInstalled;
+            var isInstalled = ScxMSSW0.IsInstalled;
             // The static constructor keeps the native library from opening its own browse dialog.
             Assert.AreEqual("1", System.Environment.GetEnvironmentVariable("LM_LICENSE_NONONODE_IGNORE"));
         }
