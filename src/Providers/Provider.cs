@@ -127,7 +127,7 @@ namespace RenroDex.Licensing.Providers.TrustedStorage {
                 && licenseKey.Contains(licenseKeyPartsDelimiter.ToString());
         }
 
-        private string LicenseKeyDiscrimant {
+        private string LicenseKeyDiscriminant {
             get {
                 // The text before the first delimiter; for a key "ABC-123" this yields "ABC", and
                 // a leading delimiter yields an empty discriminant.
@@ -143,7 +143,7 @@ namespace RenroDex.Licensing.Providers.TrustedStorage {
             get {
                 // One pending request file per discriminant under the license base path, so keys
                 // sharing a prefix share the same request.
-                return License.BasePath + LicenseKeyDiscrimant + ".asr";
+                return License.BasePath + LicenseKeyDiscriminant + ".asr";
             }
         }
 

@@ -117,12 +117,12 @@ namespace RenroDex.Licensing.Providers.TrustedStorage
             {
                 // The first space-separated word starting with a digit is taken as the ID with a
                 // trailing comma or period removed; "Found 4711." gives "4711".
-                var outs = AppActUtil.Output.Split(' ');
-                for (var i = 0; i < outs.Length; i++)
+                var words = AppActUtil.Output.Split(' ');
+                for (var i = 0; i < words.Length; i++)
                 {
-                    var out1 = outs[i];
-                    if (out1.Length > 0 && char.IsDigit(out1[0]))
-                       return out1.Trim().TrimEnd(',').TrimEnd('.');
+                    var word = words[i];
+                    if (word.Length > 0 && char.IsDigit(word[0]))
+                       return word.Trim().TrimEnd(',').TrimEnd('.');
                 }
             }
             return null; /* none */
@@ -147,16 +147,16 @@ namespace RenroDex.Licensing.Providers.TrustedStorage
         /// <summary>
         /// Requests the Activation Utility to generate a return request file for a given fulfillment ID.
         /// </summary>
-        /// <param name="fulfullmentID">The fulfillment ID that needs a return request file.</param>
+        /// <param name="fulfillmentID">The fulfillment ID that needs a return request file.</param>
         /// <param name="destinationFile">The full path to an ASR file in which the Activation Utility may write its request.</param>
         /// <returns>True if successful, false on failure. Usually the only failure is trusted storage has become corrupted.
         /// To reset it, run keygen.</returns>
-        public static bool GenerateReturnRequest(string fulfullmentID, string destinationFile)
+        public static bool GenerateReturnRequest(string fulfillmentID, string destinationFile)
         {
             // Same pattern as above: the old file is removed so only a freshly written one counts
             // as success.
             File.Delete(destinationFile);
-            AppActUtil.Executue("/cr " + StripQuotes(fulfullmentID) + " \"" + StripQuotes(destinationFile) + "\"");
+            AppActUtil.Executue("/cr " + StripQuotes(fulfillmentID) + " \"" + StripQuotes(destinationFile) + "\"");
             return File.Exists(destinationFile);
         }
 
@@ -166,16 +166,16 @@ namespace RenroDex.Licensing.Providers.TrustedStorage
         ///  You might use this if trusted storage is becomes corrupted to obtain a replacement using the tool.
         /// </para>
         /// </summary>
-        /// <param name="fulfullmentID">The fulfillment ID that needs a repair request file.</param>
+        /// <param name="fulfillmentID">The fulfillment ID that needs a repair request file.</param>
         /// <param name="destinationFile">The full path to an ASR file in which the Activation Utility may write its request.</param>
         /// <returns>True if successful, false on failure. Usually the only failure is trusted storage has become corrupted.
         /// To reset it, run keygen.</returns>
-        public static bool GenerateRepairRequest(string fulfullmentID, string destinationFile)
+        public static bool GenerateRepairRequest(string fulfillmentID, string destinationFile)
         {
             // Same pattern as above: the old file is removed so only a freshly written one counts
             // as success.
             File.Delete(destinationFile);
-            AppActUtil.Executue("/cu " + StripQuotes(fulfullmentID) + " \"" + StripQuotes(destinationFile) + "\"");
+            AppActUtil.Executue("/cu " + StripQuotes(fulfillmentID) + " \"" + StripQuotes(destinationFile) + "\"");
             return File.Exists(destinationFile);
         }
 
