@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
-using En = Renrodex.Licensing.Properties.Resources;
 using System.Reflection;
 using RenroDex.Licensing.Util;
 using RenroDex.Licensing.Providers;

@@ -8,8 +8,7 @@ namespace RenroDex.Licensing.UI
         {
             // The feature argument is not used here; derived dialogs override this method to act
             // on it.
-            DialogResult result = base.ShowDialog();
-            return result;
+            return base.ShowDialog();
         }
     }
 }

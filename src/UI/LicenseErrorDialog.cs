@@ -68,9 +68,7 @@ namespace RenroDex.Licensing.UI
             CollapseDetails();
 
             // show the dialog box
-            DialogResult result = base.ShowDialog(feature, resultCode, stateDetails);
-
-            return result;
+            return base.ShowDialog(feature, resultCode, stateDetails);
         }
         #endregion Public Methods
 

@@ -49,8 +49,7 @@ namespace RenroDex.Licensing.Util
         {
             // Name and version together form the key, so one name with two versions gets two
             // entries; for example "Foo" and "1.0" give "Foo__1.0".
-            var key = ConvertTo.String(feature.Name) + "__" + ConvertTo.String(feature.Version);
-            return key;
+            return ConvertTo.String(feature.Name) + "__" + ConvertTo.String(feature.Version);
         }
     }
 }

@@ -67,8 +67,7 @@ namespace RenroDex.Licensing.Util
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetDefaultValue()
         {
-            string result = GetValue(Default);
-            return result;
+            return GetValue(Default);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

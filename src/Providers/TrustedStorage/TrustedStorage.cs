@@ -193,8 +193,7 @@ namespace RenroDex.Licensing.Providers.TrustedStorage
             // code gives an empty string.
             var resources = new ResourceManager(typeof (TrustedStorage).Namespace + ".Resources.ErrorDescriptions",
                                                 typeof(TrustedStorage).Assembly);
-            var description = resources.GetString(errorCode.ToString()) ?? string.Empty;
-            return description;
+            return resources.GetString(errorCode.ToString()) ?? string.Empty;
         }
 
         /// <summary>
